@@ -19,6 +19,7 @@ namespace com.Veltavex.Animations {
         }
 
         public void SetSpeed(float speed) {
+            this.speed = speed;
         }
 
         public void SetStyle(Vector2 TargetVector, float JumpHeight = 4f, float speed = 2f) {

@@ -40,11 +40,11 @@ namespace com.Veltavex.Baseclass
         /// <param name="volume"></param>
         public void SetSoundVolume(float volume)
         {
-            // A zero volume leaves the saved value untouched. The stored value is the volume from
-            // before the previous nonzero change, and OpenAudio restores it after CloseAudio.
+            // A zero volume leaves the saved value untouched. The stored value is the last nonzero
+            // volume set, and OpenAudio restores it after CloseAudio.
             if (volume != 0)
             {
-                SoundVolume = SoundSource.volume;
+                SoundVolume = volume;
             }
             SoundSource.volume = volume;
             // Each change is stored in PlayerPrefs and read back by SetDefault on the next start.
@@ -58,7 +58,7 @@ namespace com.Veltavex.Baseclass
         {
             if (volume != 0)
             {
-                MusicVolume = MusicSource.volume;
+                MusicVolume = volume;
             }
             MusicSource.volume = volume;
             PlayerPrefs.SetFloat("播放音樂", MusicSource.volume);

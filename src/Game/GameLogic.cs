@@ -204,7 +204,7 @@ namespace com.Veltavex.Game
             //補充大王配對的對子
             if (!isWin[WinType.對子])
             {
-                isWin[WinType.對子] = (List[11] > 0 | List[12] > 0 | List[13] > 0 | (List[1] > 0 && Joker > 0));
+                isWin[WinType.對子] = Joker > 0 && (List[11] > 0 | List[12] > 0 | List[13] > 0 | List[1] > 0);
             }
             //暫存type
             WinType cache_type = WinType.無;
