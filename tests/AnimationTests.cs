@@ -5,10 +5,24 @@ using Xunit;
 
 public class AnimationTests : SceneTest
 {
-    static readonly Color Black = new Color(0, 0, 0), Red = new Color(1, 0, 0), Blue = new Color(0, 0, 1);
+    static readonly Color Black = new Color(0, 0, 0, 1), Red = new Color(1, 0, 0, 1), Blue = new Color(0, 0, 1, 1);
 
     // Adds T to an inactive object, so that its fields can be set before it wakes.
     static T Asleep<T>() where T : Component => Make<T>(null, false);
+
+    // Over the frames the value reaches 20 either side of 0 and goes no further.
+    static void AssertSwings(int frames, System.Func<float> read)
+    {
+        float min = 0, max = 0;
+        for (int i = 0; i < frames; i++)
+        {
+            Engine.Frame();
+            min = System.Math.Min(min, read());
+            max = System.Math.Max(max, read());
+        }
+        Assert.InRange(min, -20.5f, -19.5f);
+        Assert.InRange(max, 19.5f, 20.5f);
+    }
 
     [Fact]
     public void Job23_ColorChange()
@@ -27,15 +41,7 @@ public class AnimationTests : SceneTest
     public void Job24_LeftRight()
     {
         AniLoop_LeftRight ani = Make<AniLoop_LeftRight>();
-        float min = 0, max = 0;
-        for (int i = 0; i < 200; i++)
-        {
-            Engine.Frame();
-            min = System.Math.Min(min, ani.transform.localPosition.x);
-            max = System.Math.Max(max, ani.transform.localPosition.x);
-        }
-        Assert.InRange(min, -20.5f, -19.5f);
-        Assert.InRange(max, 19.5f, 20.5f);
+        AssertSwings(200, () => ani.transform.localPosition.x);
         ani.OnRightDelay();
         Engine.Run(0.2f);
         Assert.True(ani.transform.localPosition.x > 11);
@@ -71,15 +77,7 @@ public class AnimationTests : SceneTest
         AniLoop_UpDown forever = Make<AniLoop_UpDown>(), limited = Asleep<AniLoop_UpDown>();
         limited.LimitTime = 2;
         limited.gameObject.SetActive(true);
-        float min = 0, max = 0;
-        for (int i = 0; i < 250; i++)
-        {
-            Engine.Frame();
-            min = System.Math.Min(min, forever.transform.localPosition.y);
-            max = System.Math.Max(max, forever.transform.localPosition.y);
-        }
-        Assert.InRange(min, -20.5f, -19.5f);
-        Assert.InRange(max, 19.5f, 20.5f);
+        AssertSwings(250, () => forever.transform.localPosition.y);
         Assert.Equal(Vector3.zero, limited.transform.localPosition);
         Engine.Run(0.2f);
         Assert.Equal(Vector3.zero, limited.transform.localPosition);

@@ -31,10 +31,10 @@ namespace UnityEngine
         /// </summary>
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
-            GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
+            GameObject source = original as GameObject ?? (original as Component).gameObject;
             GameObject copy = source.Copy(parent);
             copy.Wake();
-            return original is GameObject ? copy as T : copy.components[source.components.IndexOf((Component)(Object)original)] as T;
+            return original is GameObject ? copy as T : copy.components[source.components.IndexOf(original as Component)] as T;
         }
 
         internal Object Clone() => (Object)MemberwiseClone();

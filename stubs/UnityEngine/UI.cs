@@ -85,14 +85,12 @@ namespace UnityEngine.UI
     public class Image : MaskableGraphic
     {
         public Sprite sprite;
-        public override Texture mainTexture => sprite == null ? null : sprite.texture;
     }
 
     public class RawImage : MaskableGraphic
     {
         public Texture texture;
         public Rect uvRect = new Rect(0, 0, 1, 1);
-        public override Texture mainTexture => texture;
     }
 
     public class Text : MaskableGraphic
