@@ -118,7 +118,7 @@ public class UITrailRenderer : MaskableGraphic
             pos2 -= transformPos;
 
             AnimationCurve pixelWidth = _trail.widthCurve;
-            float value = pixelWidth.Evaluate((float)(i / count)) * _trail.startWidth;
+            float value = pixelWidth.Evaluate((float)i / count) * _trail.startWidth;
             if (!isStretch)
             {
                 int length = 1;
@@ -137,7 +137,7 @@ public class UITrailRenderer : MaskableGraphic
 
                 for (int k = 0; k < length; ++k)
                 {
-                    float angle = Mathf.Atan2(pos2.y - pos1.y, pos2.x - pos1.x) * 180.0f / Mathf.PI;
+                    float angle = Mathf.Atan2(pos2.y - pos1.y, pos2.x - pos1.x);
                     float angle1 = angle + Mathf.PI / 2f;
 
                     Vector2 offset1 = new Vector2(Mathf.Cos(angle), Mathf.Sin(angle)) * value;

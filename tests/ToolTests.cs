@@ -220,4 +220,25 @@ public class ToolTests : SceneTest
         Assert.Equal(Vertex(trail.mesh, 3), Vertex(trail.mesh, 4));
         Assert.Equal(Vertex(trail.mesh, 2), Vertex(trail.mesh, 5));
     }
+
+    [Fact]
+    public void UITrail_StampsFollowWidthCurveAndSegment()
+    {
+        UITrailRenderer trail = Make<UITrailRenderer>();
+        TrailRenderer emitter = trail.GetComponent<TrailRenderer>();
+        emitter.startWidth = 8;
+        emitter.widthCurve = AnimationCurve.Linear(0, 1, 1, 0.25f);
+        for (int y = 0; y <= 60; y += 30)
+        {
+            trail.transform.localPosition = new Vector3(0, y);
+            Engine.Frame();
+        }
+        // Widths 6 then 4 on the curve: one stamp for the first point, seven along the next 30 units.
+        Assert.Equal(32, trail.mesh.currentVertCount);
+        Vector3 firstSide = Vertex(trail.mesh, 1) - Vertex(trail.mesh, 0);
+        Vector3 lastSide = Vertex(trail.mesh, 29) - Vertex(trail.mesh, 28);
+        Assert.Equal(-12, firstSide.x, 3);
+        Assert.Equal(-8, lastSide.x, 3);
+        Assert.Equal(0, lastSide.y, 3);
+    }
 }
