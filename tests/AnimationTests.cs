@@ -49,6 +49,15 @@ public class AnimationTests : SceneTest
         float x = ani.transform.localPosition.x;
         Engine.Frame();
         Assert.Equal(0.4f, Mathf.Abs(ani.transform.localPosition.x - x), 3);
+        // A second call within the half second must not keep the bounds and speed altered.
+        ani.OnRightDelay();
+        Engine.Run(0.2f);
+        ani.OnRightDelay();
+        Engine.Run(1);
+        x = ani.transform.localPosition.x;
+        Engine.Frame();
+        Assert.Equal(0.4f, Mathf.Abs(ani.transform.localPosition.x - x), 3);
+        AssertSwings(200, () => ani.transform.localPosition.x);
     }
 
     [Fact]

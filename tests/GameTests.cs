@@ -63,6 +63,7 @@ public class GameTests : SceneTest
 
     [Theory]
     [InlineData("S1 S10 S11 S12 S13", WinType.同花大順, 50000)]
+    [InlineData("S10 S11 S12 S13 J0", WinType.同花大順, 50000)]
     [InlineData("S7 H7 D7 C7 J0", WinType.五枚, 20000)]
     [InlineData("H5 H6 H7 H8 H9", WinType.同花順, 12000)]
     [InlineData("H5 H6 J1 H8 H9", WinType.同花順, 12000)]

@@ -28,6 +28,8 @@ namespace com.Veltavex.Animations {
         void OnEnable() {
             left = origin;
             speed = ospeed;
+            // ospeed is 0 until Start saves it; after that it undoes a RightDelayAni cut short.
+            if (ospeed != 0) PlaySpeed = ospeed;
         }
 
         void FixedUpdate() {
@@ -44,13 +46,16 @@ namespace com.Veltavex.Animations {
 
         /// <summary>
         /// For half a second moves the left bound to the right one, so it heads right at 20 times
-        /// the speed; the bounds and speed are then restored.
+        /// the speed; the bounds and speed are then restored. A call within that half second keeps
+        /// the values saved by the first.
         /// </summary>
         IEnumerator RightDelayAni() {
-            origin = left;
-            ospeed = PlaySpeed;
+            if (left != right) {
+                origin = left;
+                ospeed = PlaySpeed;
+                PlaySpeed *= 20f;
+            }
             left = right;
-            PlaySpeed *= 20f;
             yield return new WaitForSeconds(.5f);
             left = origin;
             PlaySpeed = ospeed;

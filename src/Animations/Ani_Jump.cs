@@ -35,10 +35,10 @@ namespace com.Veltavex.Animations {
             // at time 1.
             Vector2 result = Vector2.Lerp(C, D, time);
             time += speed * Time.deltaTime;
-            gameObject.transform.localPosition = new Vector2(result.x, result.y);
+            gameObject.transform.localPosition = new Vector3(result.x, result.y, transform.localPosition.z);
 
             if (time >= 1f) {
-                transform.localPosition = A;
+                transform.localPosition = new Vector3(A.x, A.y, transform.localPosition.z);
                 Destroy(this);
             }
         }

@@ -27,11 +27,9 @@ namespace com.Veltavex.Animations {
         }
 
         private void PlayAnimation(object type, Color Origin, Color Target, float Second, float Delay = 0f) {
-            // Exact type matches only, so subclasses of Image or Material fall to the GameObject
-            // cast.
-            if (type.GetType() == typeof(Image)) {
+            if (type is Image) {
                 image = (Image)type;
-            } else if (type.GetType() == typeof(Material)) {
+            } else if (type is Material) {
                 material = (Material)type;
             } else {
                 // Neither public overload reaches this branch.

@@ -14,7 +14,7 @@ namespace com.Veltavex.Animations
         float delay, time, timeStep;
         bool OpenClear;
         Action act;
-        Color originColor, targetColor;
+        Color originColor, targetColor, imageColor;
         Image image, mask, sub;
 
         public void Play(Image type, Color Origin, Color Target, float Second, float Delay = 0, bool OpenClear = true, Action Act = null)
@@ -49,6 +49,7 @@ namespace com.Veltavex.Animations
             // then trims to the sprite shape.
             sub.sprite = null;
             //Set
+            imageColor = image.color;
             if (OpenClear)
             {
                 image.color = Color.clear;
@@ -70,9 +71,9 @@ namespace com.Veltavex.Animations
                 time += timeStep;
                 yield return new WaitForFixedUpdate();
             }
-            // The real image is shown again before the overlay fades to clear, so the sprite
-            // appears under the colour.
-            image.color = Color.white;
+            // The real image is shown again in its own colour before the overlay fades to clear,
+            // so the sprite appears under the colour.
+            image.color = imageColor;
             time = 0;
             while (time <= 1)
             {

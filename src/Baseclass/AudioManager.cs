@@ -114,13 +114,16 @@ namespace com.Veltavex.Baseclass
         /// <returns></returns>
         IEnumerator PlaySoundWithoutMusicA(float sec)
         {
-            // This counts as a manual pause. The UnPauseMusic call below clears the flag again.
-            PauseMusic(false);
+            // An automatic pause, so music the user paused by hand stays paused afterwards.
+            PauseMusic(true);
             // Music resumes at 90% of the clip length. For example, a 2 s clip resumes music after
             // 1.8 s.
             float wait = sec * 0.9f;
             yield return new WaitForSeconds(wait);
-            UnPauseMusic();
+            if (!isMusicPause)
+            {
+                UnPauseMusic(true);
+            }
         }
         /// <summary>
         /// 設定背景音樂

@@ -147,10 +147,10 @@ namespace com.Veltavex.Game
             }
             //同花順
             isWin[WinType.同花順] = isWin[WinType.同花] && isWin[WinType.順子];
-            if (!isWin[WinType.順子])
-            {//特殊例外：如果沒順子，就判斷是不是10 J Q K A
-                // Ace is number 1, so 10-J-Q-K-A is checked separately. Each number may appear at
-                // most once, with jokers filling the rest.
+            if (!isWin[WinType.順子] || Joker > 0)
+            {//特殊例外：如果沒順子或有鬼牌，就判斷是不是10 J Q K A
+                // Ace is number 1, so 10-J-Q-K-A is checked separately, also when a joker has made a
+                // lower straight. Each number may appear at most once, with jokers filling the rest.
                 List<int> limit = new List<int> { 10, 11, 12, 13, 1 };
                 bool Specialcheck = true;
                 for (int i = 0; i < RoundCards.Length; i++)
@@ -164,8 +164,8 @@ namespace com.Veltavex.Game
                         }
                     }
                 }
-                isWin[WinType.順子] = Specialcheck;
-                isWin[WinType.同花大順] = isWin[WinType.同花] && isWin[WinType.順子];
+                isWin[WinType.順子] |= Specialcheck;
+                isWin[WinType.同花大順] = isWin[WinType.同花] && Specialcheck;
             }
             //對子雙重判定
             //即使全鬼牌
