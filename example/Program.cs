@@ -56,7 +56,7 @@ List<object> result = logic.SecondPlay(keep);
 Console.WriteLine("Cards: " + Show((Card[])result[0]));
 Console.WriteLine($"Hand: {result[1]}, earn: {result[2]}, bonus: {result[3]} {result[4]}, money: {Player.instance.Money}");
 
-RewardBasedVideoAd.Instance.WatchToEnd(new Reward { Type = "coin", Amount = 500 });
+RewardBasedVideoAd.Instance.WatchToEnd(new Reward { Amount = 500 });
 Engine.Run(2);
 Console.WriteLine($"After a rewarded video of 500: money: {Player.instance.Money}, store counter: {store.GetComponent<Text>().text}");
 

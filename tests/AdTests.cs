@@ -29,7 +29,7 @@ public class AdTests : SceneTest
     {
         var tools = Tools();
         Ads();
-        RewardBasedVideoAd.Instance.WatchToEnd(new Reward { Type = "coin", Amount = 300 });
+        RewardBasedVideoAd.Instance.WatchToEnd(new Reward { Amount = 300 });
         Assert.Equal(1300, Player.instance.Money);
         Assert.Equal("+$300", tools.Tip.text);
         Assert.Equal(15, tools.NormalGroup.childCount);

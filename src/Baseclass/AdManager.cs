@@ -1,4 +1,4 @@
-using com.Veltavex.Baseclass;
+using com.Veltavex.Tools;
 using GoogleMobileAds.Api;
 using UnityEngine;
 using System;
@@ -31,12 +31,9 @@ namespace com.Veltavex.Baseclass {
         }
 
         private void HandleRewardBasedVideoRewarded(object sender, Reward args) {
-            string type = args.Type;
-            double amount = args.Amount;
-
-            int gem = (int)amount;
-            Singleton<Player>.instance.Reward(gem);
-            Singleton<com.Veltavex.Tools.PlayHold_Tools>.instance.PlayStore(gem, 5);
+            int gem = (int)args.Amount;
+            Player.instance.Reward(gem);
+            PlayHold_Tools.instance.PlayStore(gem, 5);
         }
 
         private void HandleRewardBasedVideoClosed(object sender, EventArgs e) {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using com.Veltavex.Baseclass;
 
 namespace com.Veltavex.Tools
 {
@@ -10,7 +11,7 @@ namespace com.Veltavex.Tools
 
         public void OnClickPlayClickAudio()
         {
-            Singleton<com.Veltavex.Baseclass.AudioManager>.instance.PlaySound(Singleton<com.Veltavex.Baseclass.AudioManager>.instance.A_Click);
+            AudioManager.instance.PlaySound(AudioManager.instance.A_Click);
         }
 
         public void OnClick()

@@ -53,7 +53,7 @@ namespace com.Veltavex.Tools
 
             Transform ParentT = NormalGroup;
 
-            Singleton<AudioManager>.instance.PlaySound(A_Coin);
+            AudioManager.instance.PlaySound(A_Coin);
 
             float time = 0;
             float timeStep = Time.fixedDeltaTime / timeSecond;
