@@ -90,7 +90,7 @@ public class UITrailRenderer : MaskableGraphic
         {
             // Colour runs from the gradient's end to its start along the points, e.g. count 5, i 2
             // gives 3/4 = 0.75.
-            Color fromColor = _trail.colorGradient.Evaluate((float)(count - i) / ((float)count - 1));
+            Color fromColor = _trail.colorGradient.Evaluate((float)(count - i) / (count - 1));
             if (i == 1) fromColor = _trail.startColor;
 
             _quad[0] = UIVertex.simpleVert;
@@ -109,7 +109,7 @@ public class UITrailRenderer : MaskableGraphic
             _quad[3].color = fromColor;
             _quad[3].uv0 = new Vector2(1, 0);
 
-            Vector2 transformPos = (Vector2)_transform.position;
+            Vector2 transformPos = _transform.position;
             Vector2 pos1 = _trail.GetPosition(i - 1);
             // Points are made relative to this transform, and z is dropped.
             pos1 -= transformPos;
@@ -144,7 +144,7 @@ public class UITrailRenderer : MaskableGraphic
                     Vector2 offset2 = new Vector2(Mathf.Cos(angle1), Mathf.Sin(angle1)) * value;
 
                     // Stamps sit at k/length of the way from lastPos1 to pos1.
-                    Vector2 savePos1 = Vector2.Lerp(lastPos1, pos1, (float)k / (float)length);
+                    Vector2 savePos1 = Vector2.Lerp(lastPos1, pos1, (float)k / length);
 
                     _quad[0].position = savePos1 - offset1 - offset2;
                     _quad[1].position = savePos1 - offset1 + offset2;
