@@ -97,44 +97,44 @@ namespace com.Veltavex.Game
             int[] Types = new int[5];
             // Counts cards per number 1 to 13. Index 0 stays empty because jokers are counted
             // separately.
-            int[] List = new int[14];
+            int[] NumberCount = new int[14];
             for (int i = 0; i < RoundCards.Length; i++)
             {
                 // The Joker type maps to index 0, so the suits fill 1 to 4.
                 Types[(int)RoundCards[i].type]++;
                 if (RoundCards[i].type != CardType.Joker)
                 {
-                    List[RoundCards[i].number]++;
+                    NumberCount[RoundCards[i].number]++;
                 }
                 else
                     Joker++;
             }
             //順子
-            int Continue1 = 0;
-            int tempJoker1 = Joker;
+            int Continuous = 0;
+            int tempJoker = Joker;
             // Counts a run of present numbers and lets each joker fill one gap. A straight needs
             // run plus jokers to reach 5.
-            for (int i = 0; i < List.Length; i++)
+            for (int i = 0; i < NumberCount.Length; i++)
             {
-                if (List[i] > 0)
+                if (NumberCount[i] > 0)
                 {
-                    Continue1++;
+                    Continuous++;
                 }
                 else
-                if (Continue1 > 0 && tempJoker1 > 0)
+                if (Continuous > 0 && tempJoker > 0)
                 {
-                    tempJoker1--;
+                    tempJoker--;
                 }
                 else
                 {
-                    if (Continue1 + Joker >= 5)
+                    if (Continuous + Joker >= 5)
                     {
                         break;
                     }
-                    Continue1 = 0;
+                    Continuous = 0;
                 }
             }
-            isWin[WinType.順子] = Continue1 + Joker >= 5;
+            isWin[WinType.順子] = Continuous + Joker >= 5;
             //同花
             for (int i = 1; i < Types.Length; i++)
             {
@@ -157,7 +157,7 @@ namespace com.Veltavex.Game
                 {
                     if (RoundCards[i].type != CardType.Joker)//抓非鬼牌
                     {
-                        if ((!limit.Contains(RoundCards[i].number)) || List[RoundCards[i].number] != 1)//有不屬於10~A的卡牌 或 超過一張相同牌則為否
+                        if ((!limit.Contains(RoundCards[i].number)) || NumberCount[RoundCards[i].number] != 1)//有不屬於10~A的卡牌 或 超過一張相同牌則為否
                         {
                             Specialcheck = false;
                             break;
@@ -170,28 +170,28 @@ namespace com.Veltavex.Game
             //對子雙重判定
             //即使全鬼牌
             bool haveTriple = false;
-            for (int i = 0; i < List.Length; i++)
+            for (int i = 0; i < NumberCount.Length; i++)
             {
                 // Jokers are added to each number in turn, so two jokers with a pair make four of
                 // a kind.
-                if (List[i] + Joker >= 5)
+                if (NumberCount[i] + Joker >= 5)
                 {
                     isWin[WinType.五枚] = true;
                     break;
                 }
-                if (List[i] + Joker >= 4)
+                if (NumberCount[i] + Joker >= 4)
                 {
                     isWin[WinType.鐵支] = true;
                     break;
                 }
-                if (List[i] + Joker >= 3)
+                if (NumberCount[i] + Joker >= 3)
                 {
                     if (isWin[WinType.三條])
                         haveTriple = true;
                     isWin[WinType.三條] = true;
                     continue;
                 }
-                else if (List[i] >= 2)
+                else if (NumberCount[i] >= 2)
                 {
                     isWin[WinType.二對] = haveTriple;
                     haveTriple = true;
@@ -204,7 +204,7 @@ namespace com.Veltavex.Game
             //補充大王配對的對子
             if (!isWin[WinType.對子])
             {
-                isWin[WinType.對子] = Joker > 0 && (List[11] > 0 | List[12] > 0 | List[13] > 0 | List[1] > 0);
+                isWin[WinType.對子] = Joker > 0 && (NumberCount[11] > 0 | NumberCount[12] > 0 | NumberCount[13] > 0 | NumberCount[1] > 0);
             }
             //暫存type
             WinType cache_type = WinType.無;
