@@ -6,7 +6,6 @@ namespace com.Veltavex.Animations {
     /// itself.
     /// </summary>
     public class Ani_Shake : MonoBehaviour {
-        GameObject gameobject;
         RectTransform rectT;
         private float amplitude = 5f;
         private int runTarget = 20;
@@ -14,8 +13,7 @@ namespace com.Veltavex.Animations {
         int type = 0;
         int runTime = 0;
         public void Start() {
-            gameobject = this.gameObject;
-            rectT = gameobject.GetComponent<RectTransform>();
+            rectT = GetComponent<RectTransform>();
             // Re-centres the pivot and moves the position to match, so it rotates about its
             // middle.
             if (rectT.pivot.x != 0.5f) {
